@@ -12,5 +12,6 @@ public enum ActionTypes
 	Attack,
 	Defend,
 	Throw,
-	Pass
+	Pass,
+	PickSubChoice
 }
