@@ -1,9 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// The engine's state is static: the tests run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class CombinationTests
 {
     [Fact]
