@@ -98,8 +98,9 @@ public class HotSpotManager : CommonBehaviour
             string hostspotCollisionName = hotspotGameObject.transform.parent.name;
             foreach(string n in names) {
                 if(n == hostspotCollisionName) {
-                    // Unlike ShowAllHotSpots, this only schedules the switch-off for the matching
-                    // names and does not turn their panels on.
+                    // As in ShowAllHotSpots, each matching panel is shown and gets its own
+                    // switch-off check after three seconds.
+                    hotspotGameObject.transform.GetChild(0).gameObject.SetActive(true);
                     StartCoroutine(SwitchOffHotSpot(hotspotGameObject.transform.GetChild(0).gameObject, hotspotGameObject.transform.parent.gameObject, 3f));
                     break;
                 }

@@ -96,6 +96,12 @@ public class TargetPointController : MonoBehaviour
                 QueueManager.inventarManager.GetComponent<InventoryController>().AddToInventory(QueueManager.itemName);
                 QueueManager.actionType = QueueManager.ActionTypes.None;
                 QueueManager.itemName = "";
+                QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().TakeTextList.TryGetValue(itemName, out string takeText);
+                if (takeText == "" || takeText == null)
+                {
+                    takeText = QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().TakeTextList["Default"];
+                }
+                DialogSystem.SimpleDialogue.Instance.ShowMessage(takeText);
                 QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().TakeAdditionalActions.TryGetValue(itemName, out aai);
 
                 if (aai != null)

@@ -43,11 +43,12 @@ public class RoomTests
     }
 
     [Fact]
-    public void TakingTheWoolHidesItAndPutsItsIconIntoTheInventory()
+    public void TakingTheWoolHidesItSpeaksItsTakeLineAndPutsItsIconIntoTheInventory()
     {
         string taken = TakeWool(Play.Room());
 
         Assert.Contains("\nWool: hidden\n", taken);
+        Assert.Contains("Dialogue/Message text: I don't know why.. But ok. I'll tear off a thread from the ball.\n", taken);
         Assert.Contains("InventoryManager/Canvas/Inventory_Wool: shown\n", taken);
     }
 
@@ -99,6 +100,26 @@ public class RoomTests
         string credits = play.Do("wait 4");
         Assert.Contains("Fader/Black blackScreenActive: True\n", credits);
         Assert.Contains("Dialogue/Message text: This game", credits);
+    }
+
+    [Fact]
+    public void TheManagerShowsAllHotspotsOrTheNamedOnesForAWhile()
+    {
+        Play play = Play.Room();
+        HotSpotManager hotSpots = GameObject.Find("GameObjectManager").GetComponent<HotSpotManager>();
+
+        hotSpots.ShowAllHotSpots(0, 1);
+        string all = play.Do("wait 2.5");
+        Assert.Contains("Wool/HotSpot/Panel: shown\n", all);
+        Assert.Contains("Cat_001/HotSpot/Panel: shown\n", all);
+        Assert.Contains("Pizza/HotSpot/Panel: shown\n", all);
+        Assert.Contains("Pizza/HotSpot/Panel: hidden\n", play.Do("wait 1"));
+
+        hotSpots.ShowCertainHotSpots(new[] { "Pizza" }, 0, 1);
+        string pizza = play.Do("wait 2.5");
+        Assert.Contains("Pizza/HotSpot/Panel: shown\n", pizza);
+        Assert.DoesNotContain("Wool", pizza);
+        Assert.Contains("Pizza/HotSpot/Panel: hidden\n", play.Do("wait 1"));
     }
 
     [Fact]
