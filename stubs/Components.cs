@@ -74,7 +74,7 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-            new Sprite { texture = texture, name = texture.name };
+            new Sprite { texture = texture };
     }
 
     public enum CursorMode { Auto }

@@ -27,8 +27,6 @@ namespace UnityEngine
         // Clones the object with its children and its components' field values under the parent.
         public static GameObject Instantiate(GameObject original, Transform parent) =>
             Engine.Awaken(original.Clone(parent));
-
-        public override string ToString() => name;
     }
 #pragma warning restore 660, 661
 

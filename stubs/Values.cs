@@ -66,7 +66,6 @@ namespace UnityEngine
         }
 
         public static Color white => new Color(1, 1, 1);
-        public static Color black => new Color(0, 0, 0);
         public static Color red => new Color(1, 0, 0);
         public static Color green => new Color(0, 1, 0);
         public static Color yellow => new Color(1, 0.92f, 0.016f);
@@ -107,9 +106,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random source = new System.Random();
-
-        public static void InitState(int seed) => source = new System.Random(seed);
+        static readonly System.Random source = new System.Random();
 
         // The int form excludes max, the float form includes it.
         public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
