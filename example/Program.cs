@@ -50,7 +50,7 @@ public class Host
         Frames(1);
     }
 
-    // What the start printed when it loaded scene 0.
+    // What the last command printed, or the start before the first.
     public string Output => output.ToString();
 
     void Build(int index, System.Action build)
@@ -133,7 +133,10 @@ public class Host
         }
         string[] names = path.Split('/');
         List<GameObject> matches = Engine.sceneObjects.Where(o => Named(o.transform, names, names.Length - 1)).ToList();
-        Input.pointerOver = matches.FirstOrDefault(o => o.activeInHierarchy) ?? matches.FirstOrDefault();
+        if (matches.Count > 0)
+        {
+            Input.pointerOver = matches.FirstOrDefault(o => o.activeInHierarchy) ?? matches[0];
+        }
         return matches.Count > 0;
     }
 
