@@ -12,6 +12,8 @@ public class DialogueTests
         Assert.Contains("Dialogue/Message text: Hint: (use arrows and enter)\n", intro);
         Assert.Contains("Dialogue/ChoiceA text: Let's give it a  try\n", intro);
 
+        // The intro has one answer: the empty right button leaves it open.
+        Assert.DoesNotContain("ChoiceA", play.Do("click ChoiceB"));
         string answer = play.Do("click ChoiceA", "wait 2.5");
         Assert.Contains("Dialogue/Message text: Alex: Yet I will give it a try\n", answer);
         Assert.DoesNotContain("scene 1 loaded", answer);

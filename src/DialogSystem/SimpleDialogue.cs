@@ -174,7 +174,7 @@ id IDREF #REQUIRED>
 
         public void Press(bool leftOne)
         {
-            if (decisionIsOpen && !messageSystemOccupied)
+            if (decisionIsOpen && !messageSystemOccupied && (leftOne || dl[openDecision].responses.Count > 1))
             {
                 List<string> outputs = new List<string>();
                 int i = 0;
