@@ -53,8 +53,8 @@ public class CombatChoicePicker : TurnBasedBehaviour {
                 textObjects[cur].color = Color.yellow;
             }
             if (Input.GetKeyDown (KeyCode.Escape) && previousChoices.Count > 0) {
-                LoadCChoice (previousChoices[0], false);
-                previousChoices.RemoveAt (0);
+                LoadCChoice (previousChoices[previousChoices.Count - 1], false);
+                previousChoices.RemoveAt (previousChoices.Count - 1);
             }
             if (Input.GetKeyDown (KeyCode.Return)) {
                 if (cur >= 0 && subchoices.Count > cur && subchoices[cur] != null && subchoices[cur].Texts.Count > 0) {

@@ -29,7 +29,7 @@ public class EnemyAI : TurnBasedBehaviour
         {
             if (heavyAttackCharged)
             {
-                enemies[Random.Range(0, enemies.Count - 1)].hbs.Damage(Random.Range(minDamage*6, maxDamage*6));
+                enemies[Random.Range(0, enemies.Count)].hbs.Damage(Random.Range(minDamage*6, maxDamage*6));
                 heavyAttackCharged = false;
             }
             else
@@ -42,7 +42,7 @@ public class EnemyAI : TurnBasedBehaviour
                 else
                 {
                     TurnManager.message = "Attacking!";
-                    enemies[Random.Range(0, enemies.Count - 1)].hbs.Damage(Random.Range(minDamage, maxDamage));
+                    enemies[Random.Range(0, enemies.Count)].hbs.Damage(Random.Range(minDamage, maxDamage));
                 }
             }
             

@@ -25,6 +25,7 @@ public class TurnManager : MonoBehaviour
         if (actorLoop.Peek() == null)
         {
             actorLoop.Dequeue();
+            actorLoop.Peek().SetTurn(true);
         }
         if (!actorLoop.Peek().GetTurn() && actorLoop.Peek().hbs.isDone)
         {

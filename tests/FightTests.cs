@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 public class FightTests
@@ -35,6 +37,40 @@ public class FightTests
         string room = fight + play.Seconds(7);
         Assert.Contains("Dialogue/Message text: Alex: Also playing with my beloved Evelyn\n", room);
         Assert.Contains("Fader/Black blackScreenActive: False\n", room);
+    }
+
+    [Fact]
+    public void EscapeGoesBackOneMenuAtATime()
+    {
+        Play play = Play.Fight();
+        CombatChoices attack = GameObject.Find("Player").GetComponent<CombatChoicePicker>().startingChoices.Subchoices[0];
+        attack.Subchoices[1] = new CombatChoices
+        {
+            Texts = new List<string> { "Overhead" },
+            Move = new Action { ActionType = ActionTypes.PickSubChoice },
+            Subchoices = new List<CombatChoices> { attack.Subchoices[1] }
+        };
+
+        Assert.Contains("Menu/Option1 text: Overhead [yellow]\n", play.Do("key Return", "key DownArrow", "key Return"));
+        Assert.Contains("Menu/Option1 text: Slash [yellow]\n", play.Do("key Escape"));
+        Assert.Contains("Menu/Option1 text: Attack [yellow]\n", play.Do("key Escape"));
+    }
+
+    [Fact]
+    public void TheEnemyAttacksEachOfItsTargets()
+    {
+        Play play = Play.Fight();
+        EnemyAI enemy = GameObject.Find("Enemy").GetComponent<EnemyAI>();
+        // The enemy itself as the second and last target.
+        enemy.enemies.Add(enemy);
+
+        string attacks = "";
+        for (int i = 0; i < 40 && !attacks.Contains("Enemy/Bar line: "); i++)
+        {
+            enemy.SendMessage("Attack");
+            attacks += play.Do("wait 0.1");
+        }
+        Assert.Contains("Enemy/Bar line: ", attacks);
     }
 
     [Fact]
