@@ -56,7 +56,7 @@ public class InventoryController : MonoBehaviour
         int counter = 0;
         foreach(KeyValuePair<string, GameObject> obj in inventoryObjects)
         {
-            obj.Value.transform.localPosition.Set(counter * positionXOffset, currentRow, 0);
+            obj.Value.transform.localPosition = new Vector3(counter * positionXOffset, currentRow, 0);
             counter++;
         }
     }

@@ -53,6 +53,18 @@ public class RoomTests
     }
 
     [Fact]
+    public void TheInventoryLaysItsIconsOutInARow()
+    {
+        Play play = Play.Room();
+        TakeWool(play);
+        GameObject.Find("InventoryManager").GetComponent<InventoryController>().AddToInventory("Pizza");
+        play.Do("wait 1", "rightclick");
+
+        Assert.Equal(new Vector3(0, 0, 0), GameObject.Find("Inventory_Wool").transform.localPosition);
+        Assert.Equal(new Vector3(150, 0, 0), GameObject.Find("Inventory_Pizza").transform.localPosition);
+    }
+
+    [Fact]
     public void TheInventoryOpensLooksAtTheWoolAndUsesItAsTheCursorUntilARightClick()
     {
         Play play = Play.Room();
