@@ -46,7 +46,7 @@ public class CharacterAnimator : MonoBehaviour
     }
     public void GoToDestination(Transform transform)
     {
-        if (gotoDestinationBlocked)
+        if (gotoDestinationBlocked || !gameObject.active)
         {
             return;
         }

@@ -44,7 +44,7 @@ public class LightFlickering : MonoBehaviour
         }
 
         forward = !forward;
-        yield return StartCoroutine(DoFlickering());
+        StartCoroutine(DoFlickering());
     }
 
 

@@ -11,7 +11,7 @@ public class SimpleDialog : MonoBehaviour
 
     void Start()
     {
-        instance = new SimpleDialog();
+        instance = this;
     }
 
     public void LoadOne(string name)
