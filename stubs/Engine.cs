@@ -140,17 +140,15 @@ namespace UnityEngine
             }
         }
 
-        static bool Guard(System.Action action)
+        static void Guard(System.Action action)
         {
             try
             {
                 action();
-                return true;
             }
             catch (Exception e)
             {
                 Debug.LogError(e is TargetInvocationException ? e.InnerException : e);
-                return false;
             }
         }
 
