@@ -6,7 +6,7 @@ public class EnemyAI : TurnBasedBehaviour
     public List<TurnBasedBehaviour> enemies;
     public int minDamage;
     public int maxDamage;
-    private bool flag = true;
+    private bool readyToAttack = true;
 
     void Start()
     {
@@ -16,10 +16,10 @@ public class EnemyAI : TurnBasedBehaviour
     public bool heavyAttackCharged;
     void Update()
     {
-        if (GetTurn() && flag)
+        if (GetTurn() && readyToAttack)
         {
             Invoke("Attack", .8f);
-            flag = false;
+            readyToAttack = false;
         }
     }
 
@@ -48,6 +48,6 @@ public class EnemyAI : TurnBasedBehaviour
             
             SetTurn(false);
         }
-        flag = true;
+        readyToAttack = true;
     }
 }

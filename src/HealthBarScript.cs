@@ -50,12 +50,12 @@ public class HealthBarScript : MonoBehaviour {
     }
 
     public void Damage (int dmg) {
-        float curPercentage = goalPercentage;
+        float previousPercentage = goalPercentage;
         hp -= (int) (dmg * dmgMulti);
         Debug.Log ("DmgMulti: " + dmgMulti);
         goalPercentage = (int) (((float) hp / (float) maxhp) * 100);
         dmgMulti = 1f;
-        float impactForce = (curPercentage - goalPercentage) / 100;
+        float impactForce = (previousPercentage - goalPercentage) / 100;
         Debug.Log ("Did " + dmg + " Damage to " + gameObject.name + " that is " + goalPercentage + "% of their total " + maxhp + " hitpoints, the impact force is: " + impactForce);
         IEnumerator impact = Impact (impactForce);
         StartCoroutine (impact);

@@ -43,19 +43,19 @@ public class InventoryLookAt : MonoBehaviour, IPointerClickHandler
     {
         currentIconName = transform.parent.gameObject.GetComponent<InventoryIconInputController>().currentIconName;
         AdditionalActionInfterface aai;
-        string x = "";
+        string lookAtText = "";
 
-        gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextInventoryList.TryGetValue(currentIconName, out x);
+        gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextInventoryList.TryGetValue(currentIconName, out lookAtText);
 
-        if (x == "" || x == null)
+        if (lookAtText == "" || lookAtText == null)
         {
-            x = QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextInventoryList["Default"];
+            lookAtText = QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextInventoryList["Default"];
 
         }
 
 
 
-        DialogSystem.SimpleDialogue.Instance.ShowMessage(x);
+        DialogSystem.SimpleDialogue.Instance.ShowMessage(lookAtText);
 
         gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtInventoryAddiontalActions.TryGetValue(currentIconName, out aai);
 

@@ -93,17 +93,17 @@ public class SelectedObjectController : MonoBehaviour
                             // The nearest tagged level wins. Example: clicking a grandchild
                             // collider of Cat_001 leaves the first two checks empty and yields
                             // "Cat_001" from the grandparent.
-                            string tmpItemInventoryName = hit.transform.gameObject.CompareTag("HotSpottedObject") ? hit.transform.gameObject.name : "";
-                            if (tmpItemInventoryName == "")
+                            string hitObjectName = hit.transform.gameObject.CompareTag("HotSpottedObject") ? hit.transform.gameObject.name : "";
+                            if (hitObjectName == "")
                             {
-                                tmpItemInventoryName = ((hit.transform.parent != null) && hit.transform.parent.gameObject.CompareTag("HotSpottedObject")) ? hit.transform.parent.gameObject.name : "";
+                                hitObjectName = ((hit.transform.parent != null) && hit.transform.parent.gameObject.CompareTag("HotSpottedObject")) ? hit.transform.parent.gameObject.name : "";
                             }
-                            if (tmpItemInventoryName == "")
+                            if (hitObjectName == "")
                             {
-                                tmpItemInventoryName = ((hit.transform.parent.parent != null) && hit.transform.parent.parent.gameObject.CompareTag("HotSpottedObject")) ? hit.transform.parent.parent.gameObject.name : "";
+                                hitObjectName = ((hit.transform.parent.parent != null) && hit.transform.parent.parent.gameObject.CompareTag("HotSpottedObject")) ? hit.transform.parent.parent.gameObject.name : "";
                             }
 
-                            if (tmpItemInventoryName == "")
+                            if (hitObjectName == "")
                             {
                                 return;
                             }
@@ -111,7 +111,7 @@ public class SelectedObjectController : MonoBehaviour
                             // The clicked object's name goes first and the held item second.
                             // GetCombinationAction tries both key orders, so either order matches
                             // a registered pair. A click with no combination does nothing.
-                            AdditionalActionInfterface objectCombination = coc.GetCombinationAction(tmpItemInventoryName, selectedItemName);
+                            AdditionalActionInfterface objectCombination = coc.GetCombinationAction(hitObjectName, selectedItemName);
                             if (objectCombination != null)
                             {
                                 QueueManager.additionalActionInfterface = objectCombination;

@@ -67,20 +67,20 @@ public class TargetPointController : MonoBehaviour
         {
             case QueueManager.ActionTypes.Look:
 
-                string x = "";
+                string lookAtText = "";
 
-                QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextList.TryGetValue(QueueManager.itemName, out x);
+                QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextList.TryGetValue(QueueManager.itemName, out lookAtText);
 
-                if (x == "" || x == null)
+                if (lookAtText == "" || lookAtText == null)
                 {
-                    x = QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextList["Default"];
+                    lookAtText = QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtTextList["Default"];
 
                 }
 
                 QueueManager.actionType = QueueManager.ActionTypes.None;
                 QueueManager.itemName = "";
 
-                DialogSystem.SimpleDialogue.Instance.ShowMessage(x);
+                DialogSystem.SimpleDialogue.Instance.ShowMessage(lookAtText);
 
                 QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().LookAtAddiontalActions.TryGetValue(itemName, out aai);
 
