@@ -39,7 +39,6 @@ public class HealthBarScript : MonoBehaviour {
         }
         lr.startColor = progress.Evaluate (curPercentage / 100);
         lr.endColor = lr.startColor;
-        transform.localScale = transform.localScale;
         if (curPercentage == 0) {
             TurnManager.message = gameObject.name;
             TurnManager.playerWon = !isPlayer;
@@ -53,12 +52,11 @@ public class HealthBarScript : MonoBehaviour {
         float previousPercentage = goalPercentage;
         hp -= (int) (dmg * dmgMulti);
         Debug.Log ("DmgMulti: " + dmgMulti);
-        goalPercentage = (int) (((float) hp / (float) maxhp) * 100);
+        goalPercentage = (int) (((float) hp / maxhp) * 100);
         dmgMulti = 1f;
         float impactForce = (previousPercentage - goalPercentage) / 100;
         Debug.Log ("Did " + dmg + " Damage to " + gameObject.name + " that is " + goalPercentage + "% of their total " + maxhp + " hitpoints, the impact force is: " + impactForce);
-        IEnumerator impact = Impact (impactForce);
-        StartCoroutine (impact);
+        StartCoroutine (Impact (impactForce));
     }
     public IEnumerator Impact (float impactForce) {
         Vector3 originalPos = gameObject.transform.position;

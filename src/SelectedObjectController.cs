@@ -47,7 +47,7 @@ public class SelectedObjectController : MonoBehaviour
     {
         // A hotspot offset of (0, 0) puts the cursor's click point at the texture's top-left
         // corner.
-        Cursor.SetCursor(icon.texture, new Vector2(0f, 0f), CursorMode.Auto);
+        Cursor.SetCursor(icon.texture, Vector2.zero, CursorMode.Auto);
         cursorIsObject = true;
         selectedItemName = itemName;
     }

@@ -99,7 +99,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(name) { tag = tag, activeSelfValue = activeSelfValue };
             copy.transform.parent = parent;
             copy.transform.localPosition = transform.localPosition;
-            copy.transform.localScale = transform.localScale;
             copy.transform.eulerAngles = transform.eulerAngles;
             foreach (Component component in components.Skip(1))
             {
@@ -148,14 +147,13 @@ namespace UnityEngine
         }
     }
 
-    // Positions add up along the parents; rotation and scale do not carry over to children.
+    // Positions add up along the parents; rotation does not carry over to children.
     public class Transform : Component
     {
         Transform parentValue;
         readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get; set; }
-        public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
         public Vector3 eulerAngles { get; set; }
 
         // Setting the parent keeps the world position.

@@ -200,8 +200,7 @@ id IDREF #REQUIRED>
                     i++;
                 }
 
-                IEnumerator routine = ShowMessages(outputs, false, 0, fireIt, addCont);
-                StartCoroutine(routine);
+                StartCoroutine(ShowMessages(outputs, false, 0, fireIt, addCont));
                 decisionIsOpen = false;
                 choiceA.text = "";
                 choiceB.text = "";
@@ -241,8 +240,7 @@ id IDREF #REQUIRED>
         {
             List<string> list = new List<string>();
             list.Add(message);
-            IEnumerator routine = ShowMessages(list, false);
-            StartCoroutine(routine);
+            StartCoroutine(ShowMessages(list, false));
         }
 
         IEnumerator ShowMessages(List<string> messages, bool hasChoice, int index = 0, string runCommand = null,
